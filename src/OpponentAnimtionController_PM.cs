@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class OpponentAnimtionController_PM : MonoBehaviour 
+{
+	Animator animator;
+	int animationValue;
+
+	//for finding Level Manager
+	GameObject levelManagerRef ;
+	LevelManagerPM lmgp ;
+
+	void Start () 
+	{
+		animator = GetComponent<Animator>();
+		levelManagerRef = GameObject.Find("LevelManagerPM");
+		lmgp = levelManagerRef.GetComponent<LevelManagerPM>();
+
+	}
+
+	void PlayGettingHitsAnimations(int tempAnim)
+	{
+		animationValue = tempAnim;
+		animator.SetInteger("OpponentState",animationValue);
+
+		// Read straight after SetInteger, this is the length of the state still playing, because
+		// the transition only happens on the animator's next update. The reset to state 0 is timed
+		// by that clip.
+		float playClipLength = animator.GetCurrentAnimatorStateInfo(0).length;
+		Invoke("ResetOpponentCurrentState",playClipLength);
+	}
+
+	void PlayAttackingModeAnimations(int tempAnim)
+	{
+		animationValue = tempAnim;
+		animator.SetInteger("OpponentState",animationValue);
+		
+		float playClipLength = animator.GetCurrentAnimatorStateInfo(0).length;
+		Invoke("ResetOpponentCurrentState",playClipLength);
+	}
+
+	/// <summary>
+	/// Returning OpponentState to 0 and flagging idle lets LevelManagerPM start the next automatic
+	/// exchange.
+	/// </summary>
+	void ResetOpponentCurrentState()
+	{
+		animator.SetInteger("OpponentState",0);
+		lmgp.isOpponentIdle = true;
+	}
+
+
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class PlayerAnimtionController_PM : MonoBehaviour 
+{
+	Animator animator;
+	int animationValue;
+
+	GameObject levelManagerPM;
+	//for finding Level Manager
+	GameObject levelManagerRef ;
+	LevelManagerPM lmgp ;
+
+	void Start () 
+	{
+		animator = GetComponent<Animator>();
+
+		levelManagerRef = GameObject.Find("LevelManagerPM");
+		lmgp = levelManagerRef.GetComponent<LevelManagerPM>();
+	}
+
+	/// <summary>
+	/// As in the opponent controller, the reset fires after the length of the state that was
+	/// playing when the parameter was set.
+	/// </summary>
+	void PlayAttackingModeAnimations(int tempAnim)
+	{
+		animationValue = tempAnim;
+		animator.SetInteger("PlayerState",animationValue);
+
+		float playClipLength =  animator.GetCurrentAnimatorStateInfo(0).length;
+		Invoke("ResetPlayerCurrentState",playClipLength);
+	}
+
+	void ResetPlayerCurrentState()
+	{
+		animationValue = 0;
+
+		// Covers the reset being invoked before Start has cached the Animator.
+		if(animator == null)
+		{
+			animator = GetComponent<Animator>();
+		}
+		animator.SetInteger("PlayerState",animationValue);
+		lmgp.isPlayerIdle = true;
+	}
+
+
+}
