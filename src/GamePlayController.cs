@@ -147,7 +147,7 @@ public class GamePlayController : MonoBehaviour {
 			// Unlike the other sends, this one requires a receiver and logs an error if none
 			// exists.
 			playerGB.SendMessage("PlayAttackingModeAnimations", 39);
-			moveRight = true;
+			moveLeft = true;
 			// Cancelling first restarts the one-second window, so repeated dodges extend the turn
 			// instead of stopping it early.
 			CancelInvoke("rot");

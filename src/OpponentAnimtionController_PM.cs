@@ -32,6 +32,8 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 	void PlayAttackingModeAnimations(int tempAnim)
 	{
 		animationValue = tempAnim;
+		if(animator == null)
+			animator = GetComponent<Animator>();
 		animator.SetInteger("OpponentState",animationValue);
 		
 		float playClipLength = animator.GetCurrentAnimatorStateInfo(0).length;

@@ -65,7 +65,7 @@ public class PlayerOpponentOffensiveDefensiveManager : MonoBehaviour {
 		
 		Debug.Log ("array_OpponentOffensive value : "+ array_OpponentOffensive[opponentNextMove-1]);
 		
-		opponent.SendMessage ("PlayOpponentOffensiveAnimation",array_OpponentOffensive[opponentNextMove-1]);
+		opponent.SendMessage ("PlayAttackingModeAnimations",array_OpponentOffensive[opponentNextMove-1]);
 	}
 	
 	void ResetOpponentToIdlePosition()
