@@ -297,6 +297,7 @@ public class LevelManagerGamePlay : MonoBehaviour {
 			}
 			if(health_Opponent <= 0 && !cameraMove)
 			{
+				CancelInvoke("timer");
 				DisplayHealths();
 				opponent.SendMessage("PlayDieingAnimation" , 26 ,SendMessageOptions.DontRequireReceiver);
 

@@ -164,6 +164,9 @@ public class JobTests
 		Game.Play("wait 1.5");
 		Assert.True(GameObject.Find("Ring").transform.localEulerAngles.z < 0);
 		Assert.False(Game.Shown("punchParticle"));
+		Game.Play("wait 40");
+		Assert.False(Game.Shown("gameOver"));
+		Assert.Equal(100, Game.State("OpponentBoxer_1", "OpponentState"));
 		Game.Play("send LevelManagerGP Replay");
 		Assert.Equal((5, "GamePlay"), (Application.loadedLevel, Game.Scene));
 		Game.Play("send LevelManagerGP BackToMainMenuAfterGameOver");
