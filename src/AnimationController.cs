@@ -27,7 +27,8 @@ public class AnimationController : MonoBehaviour {
 		animationValue = defensiveState;
 		Debug.Log ("Current Animation Value : "+animationValue);
 		animator.SetInteger("PlayerState", animationValue);
-		float length = animator.GetCurrentAnimatorStateInfo(0).length;
+		animator.Update(0);
+		float length = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		// Invoke takes the method name as a string, so renaming the target breaks it without a
 		// compile error.
 		Invoke("ResetPlayerCurrentState",length);
@@ -111,14 +112,15 @@ public class AnimationController : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Clears isIdle until PlayDefaultAnimation runs after the current state's length, locking out
+	/// Clears isIdle until PlayDefaultAnimation runs after the new state's length, locking out
 	/// other attacks meanwhile.
 	/// </summary>
 	void SetAnimationParameterAndPlayAnimation(int temp){
 		isIdle = false;
 		animationValue = temp;
 		animator.SetInteger ("PlayerState", animationValue);
-		float length = animator.GetCurrentAnimatorStateInfo (0).length;
+		animator.Update(0);
+		float length = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		Invoke ("PlayDefaultAnimation", length);
 
 	}

@@ -40,9 +40,6 @@ public class ArcadeModeManager : MonoBehaviour {
 
 		void Start()
 		{
-       // This runs before the HasKey check below, so the unlocked opponent is reset to 1 on every
-       // start and that check never adds anything.
-       PlayerPrefs.SetInt("CurrentOpponentUnclocked", 1);
         if (!PlayerPrefs.HasKey("CurrentOpponent"))
             PlayerPrefs.SetInt("CurrentOpponent", 1);
         if (!PlayerPrefs.HasKey("CurrentOpponentUnclocked"))

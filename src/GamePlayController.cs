@@ -118,6 +118,8 @@ public class GamePlayController : MonoBehaviour {
 		
 		
 		LevelManagerGamePlay.isPlayerDodging = true;
+		// Whatever the draw, rot clears the flag a second later.
+		Invoke("rot",1f);
 		
 		// Random.Range with ints excludes the max, so this yields 0 to 4; 0 triggers nothing, 2 to
 		// 4 play the same pair, 1 turns the ring.

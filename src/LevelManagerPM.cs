@@ -30,12 +30,13 @@ public class LevelManagerPM : MonoBehaviour
 	void OpponentMakeDecisions()
 	{
 		// Both flags start false and are only set true by the animation controllers' reset
-		// callbacks, so nothing happens here until the player has made a first attack. The flags
-		// are not cleared here, so once both are idle this fires on every tick.
+		// callbacks, so nothing happens here until the player has made a first attack. Each
+		// exchange clears them, so the next one waits until both clips have finished.
 		if(isOpponentIdle && isPlayerIdle)
 		{
 			player.SendMessage("PlayAttackingModeAnimations",20,SendMessageOptions.DontRequireReceiver);
 			opponent.SendMessage("PlayGettingHitsAnimations",7,SendMessageOptions.DontRequireReceiver);
+			SetOpponentState();
 		}
 
 	}

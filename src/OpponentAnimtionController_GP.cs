@@ -44,9 +44,10 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 			if(animator == null)
 				animator = GetComponent<Animator>();
 			animator.SetInteger("OpponentState" , animationValue);
-			// This reads the state that is currently playing, which may not yet be the one just
-			// set, so the reset timing comes from that state's length.
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			// Update(0) starts the transition at once, so the reset timing comes from the length
+			// of the state just set.
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		
 			// A clip shorter than 1.3 seconds gives a negative delay, which makes the reset fire
 			// on the next frame.
@@ -65,7 +66,8 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 			animationValue = tempAnim;
 			animator.SetInteger("OpponentState" , animationValue);
 
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		
 			Invoke("ResetOpponentCurrentState" , timeGap - 0.2f);
       Debug.Log("heheheh");
@@ -95,7 +97,8 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 		void a()
 		{
 			animator.SetInteger("OpponentState" , 26);
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 			
 			Invoke("BreatheAnimationAfterDie" , timeGap - 0.2f);
 		}
@@ -118,7 +121,8 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
           Debug.Log("0");
 					isOpponentDodging = true;
 					animator.SetInteger("OpponentState" , 39);
-					float timeGap = animator.GetCurrentAnimatorStateInfo(0).length;
+					animator.Update(0);
+					float timeGap = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 
 					Invoke("ResetOpponentDodging" , timeGap);
 				}

@@ -22,10 +22,10 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 		animationValue = tempAnim;
 		animator.SetInteger("OpponentState",animationValue);
 
-		// Read straight after SetInteger, this is the length of the state still playing, because
-		// the transition only happens on the animator's next update. The reset to state 0 is timed
-		// by that clip.
-		float playClipLength = animator.GetCurrentAnimatorStateInfo(0).length;
+		// The transition would only start on the animator's next update, so Update(0) starts it
+		// now, and the reset to state 0 is timed by the clip of the state just set.
+		animator.Update(0);
+		float playClipLength = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		Invoke("ResetOpponentCurrentState",playClipLength);
 	}
 
@@ -36,7 +36,8 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 			animator = GetComponent<Animator>();
 		animator.SetInteger("OpponentState",animationValue);
 		
-		float playClipLength = animator.GetCurrentAnimatorStateInfo(0).length;
+		animator.Update(0);
+		float playClipLength = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		Invoke("ResetOpponentCurrentState",playClipLength);
 	}
 

@@ -40,7 +40,8 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 				animator = GetComponent<Animator>();
 			animator.SetInteger("PlayerState" , animationValue);
 			
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 			
 			// A state shorter than 1.6 seconds gives a negative delay, so the player returns to
 			// idle on the next frame.
@@ -80,10 +81,9 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 			animator.SetInteger("PlayerState" , 0);
 			
 			animator.SetInteger("PlayerState" , 10);
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 			
-			// If CancelAllinvokesFromThisScript runs first, this reset is not cancelled, so it can
-			// still clear the dodge flag after death.
 			Invoke("ResetPlayerGettingHits" , timeGap - 0.1f);
 		}
 
@@ -105,7 +105,8 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 		{	
 			// 26 is the die state, matching the value the caller passes in.
 			animator.SetInteger("PlayerState" , 26);		// Die
-			float	timeGap =  animator.GetCurrentAnimatorStateInfo(0).length;
+			animator.Update(0);
+			float	timeGap =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 			
 			Invoke("BreatheAnimationAfterDie" , timeGap - 0.1f);
 		}
@@ -115,6 +116,8 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 			print("Shukar Alla ka !");
 			CancelInvoke("ResetVolume");
 			CancelInvoke("ResetPlayerCurrentState");
+			CancelInvoke("ResetPlayerGettingHits");
+			LevelManagerGamePlay.isPlayerDodging = false;
 		}
 		void BreatheAnimationAfterDie()
 		{

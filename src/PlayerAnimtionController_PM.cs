@@ -19,15 +19,16 @@ public class PlayerAnimtionController_PM : MonoBehaviour
 	}
 
 	/// <summary>
-	/// As in the opponent controller, the reset fires after the length of the state that was
-	/// playing when the parameter was set.
+	/// As in the opponent controller, the reset fires after the length of the state that the
+	/// parameter leads to.
 	/// </summary>
 	void PlayAttackingModeAnimations(int tempAnim)
 	{
 		animationValue = tempAnim;
 		animator.SetInteger("PlayerState",animationValue);
 
-		float playClipLength =  animator.GetCurrentAnimatorStateInfo(0).length;
+		animator.Update(0);
+		float playClipLength =  animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;
 		Invoke("ResetPlayerCurrentState",playClipLength);
 	}
 

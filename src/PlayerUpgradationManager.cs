@@ -275,7 +275,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 		// Uses the same formula as the label, so the price charged always matches the one shown.
 		// Example: Ribs Punch at level 1 costs 219 * 3 = 657.
 		int cost = array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[0]+2 < array_KickRight.Length)
 		{
 			int temp = array_CurrentValues[0];
 			temp ++;
@@ -301,7 +301,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_RibsPunch()
 	{
 		int cost = array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[1]+2 < array_RibsPunch.Length)
 		{
 			int temp = array_CurrentValues[1];
 			temp ++;
@@ -324,7 +324,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_ComboPunch()
 	{
 		int cost = array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[2]+2 < array_ComboPunch.Length)
 		{
 			int temp = array_CurrentValues[2];
 			temp ++;
@@ -347,7 +347,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_BellyLeft()
 	{
 		int cost = array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[3]+2 < array_BellyLeft.Length)
 		{
 			int temp = array_CurrentValues[3];
 			temp ++;
@@ -370,7 +370,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_BellyRight()
 	{
 		int cost = array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[4]+2 < array_BellyRight.Length)
 		{
 			int temp = array_CurrentValues[4];
 			temp ++;
@@ -393,7 +393,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_KickLeft()
 	{
 		int cost = array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[5]+2 < array_KickLeft.Length)
 		{
 			int temp = array_CurrentValues[5];
 			temp ++;
@@ -416,7 +416,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_DownLeft()
 	{
 		int cost = array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[6]+2 < array_DownLeft.Length)
 		{
 			int temp = array_CurrentValues[6];
 			temp ++;
@@ -439,7 +439,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_DownRight()
 	{
 		int cost = array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[7]+2 < array_DownRight.Length)
 		{
 			int temp = array_CurrentValues[7];
 			temp ++;
@@ -462,7 +462,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	public void ButtonPressed_FacePunch()
 	{
 		int cost = array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)];
-		if(totaldollars >= cost)
+		if(totaldollars >= cost && array_CurrentValues[8]+2 < array_FacePunch.Length)
 		{
 			int temp = array_CurrentValues[8];
 			temp ++;

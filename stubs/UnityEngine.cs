@@ -380,6 +380,21 @@ namespace UnityEngine
 		{
 			return new AnimatorStateInfo();
 		}
+
+		/// <summary>A set parameter takes effect at once, so there is no transition to evaluate.</summary>
+		public void Update(float deltaTime)
+		{
+		}
+
+		public bool IsInTransition(int layerIndex)
+		{
+			return false;
+		}
+
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo();
+		}
 	}
 
 	public struct AnimatorStateInfo
@@ -518,7 +533,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random();
+		/// <summary>A test may hand in its own draws.</summary>
+		public static System.Random random = new System.Random();
 
 		/// <summary>The max is excluded.</summary>
 		public static int Range(int min, int max)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -70,5 +71,21 @@ static class Game
 	public static float Volume(string name = "Main Camera")
 	{
 		return Get<AudioSource>(name).volume;
+	}
+}
+
+/// <summary>Hands the engine's Random.Range the given draws first, in order.</summary>
+class Draws : System.Random
+{
+	readonly Queue<int> draws;
+
+	public Draws(params int[] draws)
+	{
+		this.draws = new Queue<int>(draws);
+	}
+
+	public override int Next(int minValue, int maxValue)
+	{
+		return draws.Count > 0 ? draws.Dequeue() : base.Next(minValue, maxValue);
 	}
 }

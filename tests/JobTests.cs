@@ -87,6 +87,11 @@ public class JobTests
 			Game.Play("send ArcadeModeManager ButtonPressed_NextOpponent");
 		Assert.False(Game.Shown("button_NextOpponent"));
 		Assert.Equal(new[] { 0.8f, 0.9f, 0.7f, 0.8f, 0.8f }, Bars("Opponent"));
+		PlayerPrefs.SetInt("CurrentOpponentUnclocked", 2);
+		Game.Play("send ArcadeModeManager ButtonPressed_BackMenu", "send CustomShopController CustiomShop_ButtonPressed_ArcadeMode", "wait 0.1");
+		Assert.True(Game.Shown("sprite_Completed"));
+		Game.Play("send ArcadeModeManager ButtonPressed_NextOpponent");
+		Assert.True(Game.Shown("sprite_HereComesANewChallengeForYou"));
 		AdsManager.bannerShown = true;
 		Game.Play("send ArcadeModeManager ButtonPressed_StartTheGame");
 		Assert.False(AdsManager.bannerShown);
@@ -133,6 +138,11 @@ public class JobTests
 		Assert.Equal((2, 325), (PlayerPrefs.GetInt("PlayerUpgradation_0"), PlayerPrefs.GetInt("Dollars_In_Total")));
 		Assert.Equal(0.2f, Game.Slider("slider_KickRight"));
 		Assert.Equal("kick Right ( $ :900)", Game.Label("label_kickRight"));
+		PlayerPrefs.SetInt("Dollars_In_Total", 100000);
+		Game.Play("send PlayerUpgradationManager ButtonPressed_BackMenu", "send CustomShopController CustiomShop_ButtonPressed_SkillShop", "wait 0.1");
+		for (int i = 0; i < 8; i++)
+			Game.Play("send PlayerUpgradationManager ButtonPressed_RibsPunch");
+		Assert.Equal((8, "Ribs Punch ( $ :2190)"), (PlayerPrefs.GetInt("PlayerUpgradation_1"), Game.Label("label_RibsPunch")));
 		Game.Play("send PlayerUpgradationManager ButtonPressed_BackMenu");
 		Assert.Equal("CustomShop", Game.Scene);
 	}
@@ -200,6 +210,9 @@ public class JobTests
 		Assert.InRange(ring.localEulerAngles.z, -0.5f, 0.5f);
 		Game.Play("send GamePlayController ButtonPressed_Pause", "send GamePlayController ButtonPressed_Replay");
 		Assert.Equal((1, "GamePlay"), (Time.timeScale, Game.Scene));
+		Random.random = new Draws(0, 2);
+		Game.Play("wait 2", "send GamePlayController ButtonPressedMoveCameraLeft", "wait 1.1", "send LevelManagerGP FacePunchLeft");
+		Assert.Equal(0.9, Game.Slider("slider_health_Opponent"), 3);
 		Game.Play("send GamePlayController ButtonPressed_Pause", "send GamePlayController ButtonPressed_Home");
 		Assert.Equal((1, "MainMenu"), (Time.timeScale, Game.Scene));
 	}
