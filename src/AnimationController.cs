@@ -115,9 +115,9 @@ public class AnimationController : MonoBehaviour {
 	/// Clears isIdle until PlayDefaultAnimation runs after the new state's length, locking out
 	/// other attacks meanwhile.
 	/// </summary>
-	void SetAnimationParameterAndPlayAnimation(int temp){
+	void SetAnimationParameterAndPlayAnimation(int stateValue){
 		isIdle = false;
-		animationValue = temp;
+		animationValue = stateValue;
 		animator.SetInteger ("PlayerState", animationValue);
 		animator.Update(0);
 		float length = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0).length : animator.GetCurrentAnimatorStateInfo(0).length;

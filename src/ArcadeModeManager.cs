@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ArcadeModeManager : MonoBehaviour {
 
-	#region Variables Delertion Private
+	#region Variables Declaration Private
 
 		int pointer_CurrentOpponentDisplay = 1;
 		bool lastOpponentUnlocked = true;
@@ -16,7 +16,7 @@ public class ArcadeModeManager : MonoBehaviour {
 
 	#endregion
 
-	#region Variables Delertion Public
+	#region Variables Declaration Public
 
 		public GameObject sprite_Locked;
 		public GameObject sprite_HereComesANewChallengeForYou;

@@ -95,7 +95,7 @@ public class GamePlayController : MonoBehaviour {
 	/// Called by Invoke one second after a dodge to stop the ring and clear the shared dodging
 	/// flag.
 	/// </summary>
-	private void rot(){
+	private void StopRingRotation(){
 		moveLeft = false; moveRight = false;
 		LevelManagerGamePlay.isPlayerDodging = false;
 	}
@@ -118,33 +118,33 @@ public class GamePlayController : MonoBehaviour {
 		
 		
 		LevelManagerGamePlay.isPlayerDodging = true;
-		// Whatever the draw, rot clears the flag a second later.
-		Invoke("rot",1f);
+		// Whatever the draw, StopRingRotation clears the flag a second later.
+		Invoke("StopRingRotation",1f);
 		
 		// Random.Range with ints excludes the max, so this yields 0 to 4; 0 triggers nothing, 2 to
 		// 4 play the same pair, 1 turns the ring.
-		int currentModelIndex = Random.Range(0,5);
+		int decision = Random.Range(0,5);
 
 		
-		if(currentModelIndex==2)
+		if(decision==2)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==3)
+		if(decision==3)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==4)
+		if(decision==4)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==1)
+		if(decision==1)
 		{
 			// Unlike the other sends, this one requires a receiver and logs an error if none
 			// exists.
@@ -152,8 +152,8 @@ public class GamePlayController : MonoBehaviour {
 			moveLeft = true;
 			// Cancelling first restarts the one-second window, so repeated dodges extend the turn
 			// instead of stopping it early.
-			CancelInvoke("rot");
-			Invoke("rot",1f);
+			CancelInvoke("StopRingRotation");
+			Invoke("StopRingRotation",1f);
 		}			
 		
 	}
@@ -173,34 +173,34 @@ public class GamePlayController : MonoBehaviour {
 		
 		
 		// Same 0 to 4 draw as the left button; this path does not set the player dodging flag.
-		int currentModelIndex = Random.Range(0,5);
+		int decision = Random.Range(0,5);
 		
 		
 		
-		if(currentModelIndex==2)
+		if(decision==2)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==3)
+		if(decision==3)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==4)
+		if(decision==4)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations",0,SendMessageOptions.DontRequireReceiver);
 			playerGB.SendMessage("PlayAttackingModeAnimations",25,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		if(currentModelIndex==1)
+		if(decision==1)
 		{
 			playerGB.SendMessage("PlayAttackingModeAnimations", 40);
 			moveRight = true;
-			CancelInvoke("rot");
-			Invoke("rot",1f);
+			CancelInvoke("StopRingRotation");
+			Invoke("StopRingRotation",1f);
 		}		
 		
 	}

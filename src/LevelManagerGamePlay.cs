@@ -23,7 +23,7 @@ public class LevelManagerGamePlay : MonoBehaviour {
 		public Camera mainCam ;
 	#endregion
 
-	#region Varables private
+	#region Variables private
 			GameObject opponent;
 			int health_Player = 100;
 			int health_Opponent = 100;
@@ -40,7 +40,7 @@ public class LevelManagerGamePlay : MonoBehaviour {
 			public GameObject gameComplete;
 			public GameObject replay;
 			public bool isPraticeMode;
-			bool ShowAds;
+			bool adsShown;
 	#endregion
 
 	#region Start Function
@@ -264,7 +264,7 @@ public class LevelManagerGamePlay : MonoBehaviour {
 			rotateRing = true;		
 		}
 		bool rotateRing;
-		int i;
+		int cameraAnimationsStarted;
 
 		void Update()
 		{
@@ -286,10 +286,10 @@ public class LevelManagerGamePlay : MonoBehaviour {
 				player.SendMessage("PlayDieingAnimation" , 26 ,SendMessageOptions.DontRequireReceiver);
 				buttons.SetActive(false);
 				gameOver.SetActive(true);
-				if (!ShowAds)
+				if (!adsShown)
 				{
 					StartCoroutine (AdCaller ());
-					ShowAds = true;
+					adsShown = true;
 				}
 				replay.SetActive(true);
 				backButtonToMainMenu.SetActive(true);
@@ -306,24 +306,24 @@ public class LevelManagerGamePlay : MonoBehaviour {
 				buttons.SetActive(false);
 				gameComplete.SetActive(true);
 
-				if (!ShowAds)
+				if (!adsShown)
 				{
 					StartCoroutine (AdCaller ());
-					ShowAds = true;
+					adsShown = true;
 				}
 
 				replay.SetActive(true);
 				backButtonToMainMenu.SetActive(true);
 				cameraMove = true;
 			}
-			// i stops the camera animation from restarting on later frames; the ring starts
-			// rotating 2.4 seconds later.
-			if(cameraMove && i == 0)
+			// cameraAnimationsStarted stops the camera animation from restarting on later frames; the
+			// ring starts rotating 2.4 seconds later.
+			if(cameraMove && cameraAnimationsStarted == 0)
 			{
 				
 				mainCam.GetComponent<Animation>().enabled = true;
 				mainCam.GetComponent<Animation>().Play();
-				i++;
+				cameraAnimationsStarted++;
 				Invoke("CamMovementOn" , 2.4f);
 			}
 

@@ -10,7 +10,7 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 		public GameObject punchParticle;
 
 		GameObject levelManagerRef;
-		LevelManagerGamePlay lmpm;
+		LevelManagerGamePlay lmgp;
 
 		int soundState;
 		public AudioClip sound_Hit;
@@ -20,7 +20,7 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 		soundState = PlayerPrefs.GetInt("Sound_State" , 1);
 			animator = GetComponent<Animator>();
 			levelManagerRef = GameObject.Find("LevelManagerGP");
-			lmpm = levelManagerRef.GetComponent<LevelManagerGamePlay>();
+			lmgp = levelManagerRef.GetComponent<LevelManagerGamePlay>();
 		}
 
 		void ResetVolume()
@@ -29,7 +29,7 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 			Camera.main.GetComponent<AudioSource>().volume = 1f;
 		}
 
-		void PlayGettingHitsAnimations(int tempAnim) 			// Gonna take Hits
+		void PlayGettingHitsAnimations(int stateValue) 			// Gonna take Hits
 		{
      Debug.Log("abc");
 			if(soundState == 1)
@@ -39,7 +39,7 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 				Invoke("ResetVolume",sound_Hit.length - 0.2f);
 				GetComponent<AudioSource>().PlayOneShot(sound_Hit);
 			}
-			animationValue = tempAnim;
+			animationValue = stateValue;
 			Invoke("enableParticle",0.2f);
 			if(animator == null)
 				animator = GetComponent<Animator>();
@@ -61,9 +61,9 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 		punchParticle.SetActive(true);
 	}
 
-	void PlayAttackingModeAnimations(int tempAnim)		// Opponent Is Attacking Palyer
+	void PlayAttackingModeAnimations(int stateValue)		// Opponent Is Attacking Palyer
 		{
-			animationValue = tempAnim;
+			animationValue = stateValue;
 			animator.SetInteger("OpponentState" , animationValue);
 
 			animator.Update(0);
@@ -79,22 +79,22 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 				animator = GetComponent<Animator>();
 			animator.SetInteger("OpponentState" , 0);
 
-			if(lmpm == null)
-				lmpm = levelManagerRef.GetComponent<LevelManagerGamePlay>();
-			lmpm.isOpponentIdle = true;
+			if(lmgp == null)
+				lmgp = levelManagerRef.GetComponent<LevelManagerGamePlay>();
+			lmgp.isOpponentIdle = true;
       Debug.Log("mukkkaaaa !!");
       animator.SetInteger("OpponentState" , 0);
 		}
 
-		void PlayDieingAnimation(int tempAnim)				// Die
+		void PlayDieingAnimation(int stateValue)				// Die
 		{
 			CancelInvoke("ResetOpponentCurrentState");
 			animator.SetInteger("OpponentState" , 0);
-			animationValue = tempAnim;
+			animationValue = stateValue;
 			// Waits one second after going back to state 0 before playing the death state, 26.
-			Invoke("a",1f);
+			Invoke("PlayDieState",1f);
 		}
-		void a()
+		void PlayDieState()
 		{
 			animator.SetInteger("OpponentState" , 26);
 			animator.Update(0);
@@ -168,14 +168,14 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 			isOpponentDodging = false;
 		}
 
-		void PlayVictoryAnimation( int tempAnim)
+		void PlayVictoryAnimation( int stateValue)
 		{
 			animator.SetInteger("OpponentState" , 0);
-			animationValue = tempAnim;
-			Invoke("aaa" , 1f);
+			animationValue = stateValue;
+			Invoke("PlayVictoryState" , 1f);
 		}
 
-		void aaa()
+		void PlayVictoryState()
 		{
 			animator.SetInteger("OpponentState" , 18);
 		}

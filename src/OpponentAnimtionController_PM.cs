@@ -7,19 +7,19 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 
 	//for finding Level Manager
 	GameObject levelManagerRef ;
-	LevelManagerPM lmgp ;
+	LevelManagerPM lmpm ;
 
 	void Start () 
 	{
 		animator = GetComponent<Animator>();
 		levelManagerRef = GameObject.Find("LevelManagerPM");
-		lmgp = levelManagerRef.GetComponent<LevelManagerPM>();
+		lmpm = levelManagerRef.GetComponent<LevelManagerPM>();
 
 	}
 
-	void PlayGettingHitsAnimations(int tempAnim)
+	void PlayGettingHitsAnimations(int stateValue)
 	{
-		animationValue = tempAnim;
+		animationValue = stateValue;
 		animator.SetInteger("OpponentState",animationValue);
 
 		// The transition would only start on the animator's next update, so Update(0) starts it
@@ -29,9 +29,9 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 		Invoke("ResetOpponentCurrentState",playClipLength);
 	}
 
-	void PlayAttackingModeAnimations(int tempAnim)
+	void PlayAttackingModeAnimations(int stateValue)
 	{
-		animationValue = tempAnim;
+		animationValue = stateValue;
 		if(animator == null)
 			animator = GetComponent<Animator>();
 		animator.SetInteger("OpponentState",animationValue);
@@ -48,7 +48,7 @@ public class OpponentAnimtionController_PM : MonoBehaviour
 	void ResetOpponentCurrentState()
 	{
 		animator.SetInteger("OpponentState",0);
-		lmgp.isOpponentIdle = true;
+		lmpm.isOpponentIdle = true;
 	}
 
 

@@ -28,14 +28,14 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 			Camera.main.GetComponent<AudioSource>().volume = 1f;
 		}
  
-		public void PlayAttackingModeAnimations(int tempAnim) {
+		public void PlayAttackingModeAnimations(int stateValue) {
 			if(soundState == 1)
 			{
         Camera.main.GetComponent<AudioSource>().volume = 0.2f;
 				Invoke("ResetVolume",sound_Punch.length - 0.2f);
 				GetComponent<AudioSource>().PlayOneShot(sound_Punch);
 			}
-			animationValue = tempAnim;
+			animationValue = stateValue;
 			if(animator == null)
 				animator = GetComponent<Animator>();
 			animator.SetInteger("PlayerState" , animationValue);
@@ -60,14 +60,14 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 			lmgp.isPlayerIdle = true;
 		}
 
-		void PlayVictoryAnimation( int tempAnim)
+		void PlayVictoryAnimation( int stateValue)
 		{
 			animator.SetInteger("PlayerState" , 0);
-			animationValue = tempAnim;
-			Invoke("aaa" , 1f);
+			animationValue = stateValue;
+			Invoke("PlayVictoryState" , 1f);
 		}
 
-		void aaa()
+		void PlayVictoryState()
 		{
 			animator.SetInteger("PlayerState" , 34);
 		}
@@ -93,15 +93,15 @@ public class PlayerAnimtionController_GP : MonoBehaviour {
 			animator.SetInteger("PlayerState" , 0);
 		}
 
-		void PlayDieingAnimation(int tempAnim)				// Die
+		void PlayDieingAnimation(int stateValue)				// Die
 		{
 			CancelInvoke("ResetPlayerCurrentState");
 			animator.SetInteger("PlayerState" , 0);
-			animationValue = tempAnim;
+			animationValue = stateValue;
 
-			Invoke("a",1f);
+			Invoke("PlayDieState",1f);
 		}
-		void a()
+		void PlayDieState()
 		{	
 			// 26 is the die state, matching the value the caller passes in.
 			animator.SetInteger("PlayerState" , 26);		// Die

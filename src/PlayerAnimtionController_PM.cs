@@ -8,23 +8,23 @@ public class PlayerAnimtionController_PM : MonoBehaviour
 	GameObject levelManagerPM;
 	//for finding Level Manager
 	GameObject levelManagerRef ;
-	LevelManagerPM lmgp ;
+	LevelManagerPM lmpm ;
 
 	void Start () 
 	{
 		animator = GetComponent<Animator>();
 
 		levelManagerRef = GameObject.Find("LevelManagerPM");
-		lmgp = levelManagerRef.GetComponent<LevelManagerPM>();
+		lmpm = levelManagerRef.GetComponent<LevelManagerPM>();
 	}
 
 	/// <summary>
 	/// As in the opponent controller, the reset fires after the length of the state that the
 	/// parameter leads to.
 	/// </summary>
-	void PlayAttackingModeAnimations(int tempAnim)
+	void PlayAttackingModeAnimations(int stateValue)
 	{
-		animationValue = tempAnim;
+		animationValue = stateValue;
 		animator.SetInteger("PlayerState",animationValue);
 
 		animator.Update(0);
@@ -42,7 +42,7 @@ public class PlayerAnimtionController_PM : MonoBehaviour
 			animator = GetComponent<Animator>();
 		}
 		animator.SetInteger("PlayerState",animationValue);
-		lmgp.isPlayerIdle = true;
+		lmpm.isPlayerIdle = true;
 	}
 
 

@@ -77,11 +77,11 @@ public class PlayerUpgradationManager : MonoBehaviour
 
 	void Start () 
 	{
-		// Order matters. Levels must be loaded before any price is computed. DisPlayDollarsInTotal
+		// Order matters. Levels must be loaded before any price is computed. DisplayDollarsInTotal
 		// must run before DisplayNextPowerUpsPrices because it fills totaldollars; left at 0,
 		// every move would show as locked.
 		SetDefaultValues();	
-		DisPlayDollarsInTotal();
+		DisplayDollarsInTotal();
 		DisplayCurrentPowers();
 		DisplayNextPowerUpsPrices();
 
@@ -147,8 +147,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		label_DownRight.text = "Down Right ( $ :" +  (array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)]).ToString() + ")".ToString();
 		label_FacePunch.text = "Face Punch ( $ :" +  (array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)]).ToString() + ")".ToString();
 
-		int temp1 = array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)];
-		if(totaldollars >= temp1)
+		int cost_KickRight = array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)];
+		if(totaldollars >= cost_KickRight)
 		{
 			sprite_kickRight.SetActive(true);
 			sprite_kickRightLock.SetActive(false);
@@ -159,8 +159,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_kickRightLock.SetActive(true);
 		}
 
-		int temp2 = array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)];
-		if(totaldollars >= temp2)
+		int cost_RibsPunch = array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)];
+		if(totaldollars >= cost_RibsPunch)
 		{
 			sprite_RibsPunch.SetActive(true);
 			sprite_RibsPunchLock.SetActive(false);
@@ -171,8 +171,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_RibsPunchLock.SetActive(true);
 		}
 
-		int temp3 = array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)];
-		if(totaldollars >= temp3)
+		int cost_ComboPunch = array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)];
+		if(totaldollars >= cost_ComboPunch)
 		{
 			sprite_ComboPunch.SetActive(true);
 			sprite_ComboPunchLock.SetActive(false);
@@ -183,8 +183,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_ComboPunchLock.SetActive(true);
 		}
 
-		int temp4 = array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)];
-		if(totaldollars >= temp4)
+		int cost_BellyLeft = array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)];
+		if(totaldollars >= cost_BellyLeft)
 		{
 			sprite_BellyLeft.SetActive(true);
 			sprite_BellyLeftLock.SetActive(false);
@@ -195,8 +195,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_BellyLeftLock.SetActive(true);
 		}
 
-		int temp5 = array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)];
-		if(totaldollars >= temp5)
+		int cost_BellyRight = array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)];
+		if(totaldollars >= cost_BellyRight)
 		{
 			sprite_BellyRight.SetActive(true);
 			sprite_BellyRightLock.SetActive(false);
@@ -207,8 +207,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_BellyRightLock.SetActive(true);
 		}
 
-		int temp6 = array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)];
-		if(totaldollars >= temp6)
+		int cost_KickLeft = array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)];
+		if(totaldollars >= cost_KickLeft)
 		{
 			sprite_KickLeft.SetActive(true);
 			sprite_KickLeftLock.SetActive(false);
@@ -219,8 +219,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_KickLeftLock.SetActive(true);
 		}
 
-		int temp7 = array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)];
-		if(totaldollars >= temp7)
+		int cost_DownLeft = array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)];
+		if(totaldollars >= cost_DownLeft)
 		{
 			sprite_DownLeft.SetActive(true);
 			sprite_DownLeftLock.SetActive(false);
@@ -231,8 +231,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_DownLeftLock.SetActive(true);
 		}
 
-		int temp8 = array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)];
-		if(totaldollars >= temp8)
+		int cost_DownRight = array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)];
+		if(totaldollars >= cost_DownRight)
 		{
 			sprite_DownRight.SetActive(true);
 			sprite_DownRightLock.SetActive(false);
@@ -243,8 +243,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 			sprite_DownRightLock.SetActive(true);
 		}
 
-		int temp9 = array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)];
-		if(totaldollars >= temp9)
+		int cost_FacePunch = array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)];
+		if(totaldollars >= cost_FacePunch)
 		{
 			sprite_FacePunch.SetActive(true);
 			sprite_FacePunchLock.SetActive(false);
@@ -262,7 +262,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	/// Reloads the balance from PlayerPrefs, so after a purchase the label shows the value just
 	/// saved.
 	/// </summary>
-	void DisPlayDollarsInTotal()
+	void DisplayDollarsInTotal()
 	{
 		totaldollars = PlayerPrefs.GetInt("Dollars_In_Total");
 		label_DollarsInTotal.text = (totaldollars).ToString();
@@ -287,7 +287,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -311,7 +311,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -334,7 +334,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -357,7 +357,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -380,7 +380,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -403,7 +403,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -426,7 +426,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -449,7 +449,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
@@ -472,7 +472,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
 			
-			DisPlayDollarsInTotal();
+			DisplayDollarsInTotal();
 			DisplayCurrentPowers();
 			DisplayNextPowerUpsPrices();
 		}
