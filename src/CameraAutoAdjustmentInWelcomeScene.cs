@@ -21,6 +21,6 @@ public class CameraAutoAdjustmentInWelcomeScene : MonoBehaviour
 
 		// The lerp starts from this object's own position but writes to mytransform, so the camera
 		// only follows when this script sits on the camera itself.
-		mytransform.transform.position = Vector3.Lerp(transform.position , new Vector3(0f,1.66f,-15.61f) , 0.0005f);
+		mytransform.position = Vector3.Lerp(transform.position , new Vector3(0f,1.66f,-15.61f) , 0.0005f);
 	}
 }

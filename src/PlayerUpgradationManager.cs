@@ -95,9 +95,9 @@ public class PlayerUpgradationManager : MonoBehaviour
 	{
 		for(int i=0;i<array_CurrentValues.Length;i++)
 		{
-			if(!PlayerPrefs.HasKey("PlayerUpgradation_"+i.ToString()))
+			if(!PlayerPrefs.HasKey("PlayerUpgradation_"+i))
 			{
-				PlayerPrefs.SetInt("PlayerUpgradation_"+i.ToString(),1);
+				PlayerPrefs.SetInt("PlayerUpgradation_"+i,1);
 			}
 
 			// This sits inside the loop, but only the first pass can find the key missing.
@@ -137,15 +137,15 @@ public class PlayerUpgradationManager : MonoBehaviour
 	/// </summary>
 	void DisplayNextPowerUpsPrices()
 	{
-		label_kickRight.text = "kick Right ( $ :" +  (array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)]).ToString() + ")".ToString();
-		label_RibsPunch.text = "Ribs Punch ( $ :" +  (array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)]).ToString() + ")".ToString();
-		label_ComboPunch.text = "Combo Punch ( $ :" +  (array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)]).ToString() + ")".ToString();
-		label_BellyLeft.text = "Belly Left ( $ :" +  (array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)]).ToString() + ")".ToString();
-		label_BellyRight.text = "Belly Right ( $ :" +  (array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)]).ToString() + ")".ToString();
-		label_KickLeft.text = "Kick Left ( $ :" +  (array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)]).ToString() + ")".ToString();
-		label_DownLeft.text = "Down Left ( $ :" +  (array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)]).ToString() + ")".ToString();
-		label_DownRight.text = "Down Right ( $ :" +  (array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)]).ToString() + ")".ToString();
-		label_FacePunch.text = "Face Punch ( $ :" +  (array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)]).ToString() + ")".ToString();
+		label_kickRight.text = "kick Right ( $ :" +  (array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)]) + ")";
+		label_RibsPunch.text = "Ribs Punch ( $ :" +  (array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)]) + ")";
+		label_ComboPunch.text = "Combo Punch ( $ :" +  (array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)]) + ")";
+		label_BellyLeft.text = "Belly Left ( $ :" +  (array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)]) + ")";
+		label_BellyRight.text = "Belly Right ( $ :" +  (array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)]) + ")";
+		label_KickLeft.text = "Kick Left ( $ :" +  (array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)]) + ")";
+		label_DownLeft.text = "Down Left ( $ :" +  (array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)]) + ")";
+		label_DownRight.text = "Down Right ( $ :" +  (array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)]) + ")";
+		label_FacePunch.text = "Face Punch ( $ :" +  (array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)]) + ")";
 
 		int cost_KickRight = array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)];
 		if(totaldollars >= cost_KickRight)
@@ -277,12 +277,10 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[0] * array_KickRight[(array_CurrentValues[0]+1)];
 		if(totaldollars >= cost && array_CurrentValues[0]+2 < array_KickRight.Length)
 		{
-			int temp = array_CurrentValues[0];
-			temp ++;
-			array_CurrentValues[0] = temp;
+			array_CurrentValues[0]++;
 			// Level and balance are both written to PlayerPrefs before the screen refreshes, so
 			// leaving the scene straight after keeps the purchase.
-			PlayerPrefs.SetInt("PlayerUpgradation_0",temp);
+			PlayerPrefs.SetInt("PlayerUpgradation_0",array_CurrentValues[0]);
 	
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -303,10 +301,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[1] * array_RibsPunch[(array_CurrentValues[1]+1)];
 		if(totaldollars >= cost && array_CurrentValues[1]+2 < array_RibsPunch.Length)
 		{
-			int temp = array_CurrentValues[1];
-			temp ++;
-			array_CurrentValues[1] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_1",temp);
+			array_CurrentValues[1]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_1",array_CurrentValues[1]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -326,10 +322,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[2] * array_ComboPunch[(array_CurrentValues[2]+1)];
 		if(totaldollars >= cost && array_CurrentValues[2]+2 < array_ComboPunch.Length)
 		{
-			int temp = array_CurrentValues[2];
-			temp ++;
-			array_CurrentValues[2] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_2",temp);
+			array_CurrentValues[2]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_2",array_CurrentValues[2]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -349,10 +343,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[3] * array_BellyLeft[(array_CurrentValues[3]+1)];
 		if(totaldollars >= cost && array_CurrentValues[3]+2 < array_BellyLeft.Length)
 		{
-			int temp = array_CurrentValues[3];
-			temp ++;
-			array_CurrentValues[3] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_3",temp);
+			array_CurrentValues[3]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_3",array_CurrentValues[3]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -372,10 +364,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[4] * array_BellyRight[(array_CurrentValues[4]+1)];
 		if(totaldollars >= cost && array_CurrentValues[4]+2 < array_BellyRight.Length)
 		{
-			int temp = array_CurrentValues[4];
-			temp ++;
-			array_CurrentValues[4] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_4",temp);
+			array_CurrentValues[4]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_4",array_CurrentValues[4]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -395,10 +385,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[5] * array_KickLeft[(array_CurrentValues[5]+1)];
 		if(totaldollars >= cost && array_CurrentValues[5]+2 < array_KickLeft.Length)
 		{
-			int temp = array_CurrentValues[5];
-			temp ++;
-			array_CurrentValues[5] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_5",temp);
+			array_CurrentValues[5]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_5",array_CurrentValues[5]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -418,10 +406,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[6] * array_DownLeft[(array_CurrentValues[6]+1)];
 		if(totaldollars >= cost && array_CurrentValues[6]+2 < array_DownLeft.Length)
 		{
-			int temp = array_CurrentValues[6];
-			temp ++;
-			array_CurrentValues[6] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_6",temp);
+			array_CurrentValues[6]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_6",array_CurrentValues[6]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -441,10 +427,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[7] * array_DownRight[(array_CurrentValues[7]+1)];
 		if(totaldollars >= cost && array_CurrentValues[7]+2 < array_DownRight.Length)
 		{
-			int temp = array_CurrentValues[7];
-			temp ++;
-			array_CurrentValues[7] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_7",temp);
+			array_CurrentValues[7]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_7",array_CurrentValues[7]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
@@ -464,10 +448,8 @@ public class PlayerUpgradationManager : MonoBehaviour
 		int cost = array_PunchType_Factor[8] * array_FacePunch[(array_CurrentValues[8]+1)];
 		if(totaldollars >= cost && array_CurrentValues[8]+2 < array_FacePunch.Length)
 		{
-			int temp = array_CurrentValues[8];
-			temp ++;
-			array_CurrentValues[8] = temp;
-			PlayerPrefs.SetInt("PlayerUpgradation_8",temp);
+			array_CurrentValues[8]++;
+			PlayerPrefs.SetInt("PlayerUpgradation_8",array_CurrentValues[8]);
 			
 			totaldollars = totaldollars - cost;
 			PlayerPrefs.SetInt("Dollars_In_Total",totaldollars);
