@@ -113,8 +113,7 @@ public class GamePlayController : MonoBehaviour {
 		// Assumes an object tagged "Opponent" exists with this component; otherwise GetComponent
 		// is called on null and throws.
 		OpponentAnimtionController_GP.isOpponentDodging = true;
-		OpponentAnimtionController_GP opponentAnimationController_GP = GameObject.FindGameObjectWithTag ("Opponent").GetComponent <OpponentAnimtionController_GP>();
-		opponentAnimationController_GP.OpponentDodging();
+		GameObject.FindGameObjectWithTag ("Opponent").GetComponent <OpponentAnimtionController_GP>().OpponentDodging();
 		
 		
 		LevelManagerGamePlay.isPlayerDodging = true;
@@ -168,8 +167,7 @@ public class GamePlayController : MonoBehaviour {
 		
 		
 		OpponentAnimtionController_GP.isOpponentDodging = true;
-		OpponentAnimtionController_GP opponentAnimationController_GP = GameObject.FindGameObjectWithTag ("Opponent").GetComponent <OpponentAnimtionController_GP>();
-		opponentAnimationController_GP.OpponentDodging();
+		GameObject.FindGameObjectWithTag ("Opponent").GetComponent <OpponentAnimtionController_GP>().OpponentDodging();
 		
 		
 		// Same 0 to 4 draw as the left button; this path does not set the player dodging flag.

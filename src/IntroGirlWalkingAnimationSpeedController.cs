@@ -52,7 +52,7 @@ public class IntroGirlWalkingAnimationSpeedController : MonoBehaviour {
 			
 			// Lerp by 0.04 per frame closes 4% of the remaining distance each frame, so the figure
 			// slows as it nears the point.
-			mytransform.position =Vector3.Lerp(this.transform.position,new Vector3(0,0.758f,-13.72f),0.04f);
+			mytransform.position =Vector3.Lerp(transform.position,new Vector3(0,0.758f,-13.72f),0.04f);
 			// Invoke is queued every frame while walking; ToggleIsWalking cancels the rest when
 			// the first one fires.
 			Invoke ("ToggleIsWalking", 4);

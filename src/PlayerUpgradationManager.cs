@@ -265,7 +265,7 @@ public class PlayerUpgradationManager : MonoBehaviour
 	void DisplayDollarsInTotal()
 	{
 		totaldollars = PlayerPrefs.GetInt("Dollars_In_Total");
-		label_DollarsInTotal.text = (totaldollars).ToString();
+		label_DollarsInTotal.text = totaldollars.ToString();
 	}
 
 	//Buttons#
