@@ -53,9 +53,9 @@ public class IntroGirlWalkingAnimationSpeedController : MonoBehaviour {
 			// Lerp by 0.04 per frame closes 4% of the remaining distance each frame, so the figure
 			// slows as it nears the point.
 			mytransform.position =Vector3.Lerp(transform.position,new Vector3(0,0.758f,-13.72f),0.04f);
-			// Invoke is queued every frame while walking; ToggleIsWalking cancels the rest when
+			// Invoke is queued every frame while walking; StopWalking cancels the rest when
 			// the first one fires.
-			Invoke ("ToggleIsWalking", 4);
+			Invoke ("StopWalking", 4);
 		}
 		
 		
@@ -71,9 +71,9 @@ public class IntroGirlWalkingAnimationSpeedController : MonoBehaviour {
 		
 	}
 	
-	void ToggleIsWalking()
+	void StopWalking()
 	{
-		CancelInvoke ("ToggleIsWalking");
+		CancelInvoke ("StopWalking");
 		iswalking = false;
 	}
 	

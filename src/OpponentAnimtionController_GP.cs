@@ -61,7 +61,7 @@ public class OpponentAnimtionController_GP : MonoBehaviour {
 		punchParticle.SetActive(true);
 	}
 
-	void PlayAttackingModeAnimations(int stateValue)		// Opponent Is Attacking Palyer
+	void PlayAttackingModeAnimations(int stateValue)		// Opponent Is Attacking Player
 		{
 			animationValue = stateValue;
 			animator.SetInteger("OpponentState" , animationValue);
